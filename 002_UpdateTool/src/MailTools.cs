@@ -5,7 +5,6 @@ namespace Update.Tool
     using System.Net.Mime;
     using System.Net;
     using System.Runtime.CompilerServices;
-    using Update.Model;
     using System.IO;
 
     /**//// <summary>
