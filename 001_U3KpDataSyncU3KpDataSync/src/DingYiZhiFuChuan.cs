@@ -8,6 +8,10 @@ namespace U3KpDataSync.U3KpDataSync
         /// Fixed log folder, created on first write if absent.
         /// </summary>
         public static readonly String PathZhiDanLog = @"c:\temp";
+        /// <summary>
+        /// Invoicing data file, relative to the working directory.
+        /// </summary>
+        public static readonly String PathKpData = "KpData.db";
         public static String strYear_Month_Day_Formart = "yyyy-MM-dd";
         public static String strYear_Month_Day_HHmmss_Formart = "yyyy-MM-dd HH:mm:ss";
         /// <summary>

@@ -1,17 +1,47 @@
 using System;
+using System.Data;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Xml;
 using System.Data.SQLite;
 
 namespace U3KpDataSync.U3KpDataSync
 {
+    [Guid("6E3C1A52-8F4B-4D17-9B2E-5C0A7D3F91B8")]
+    [ClassInterface(ClassInterfaceType.None)]
+    [ProgId("U3KpDataSync.U3KpDataSync")]
+    [ComVisible(true)]
+    public class U3KpDataSync : IClass
+    {
+        private SQLiteConnection conn;
+
+        public void Initialize()
+        {
+            conn = new SQLiteConnection("Data Source=" + DingYiZhiFuChuan.PathKpData);
+            conn.Open();
+        }
+
+        public string GetKpDataStr()
+        {
+            DataSet ds = new DataSet();
+            new SQLiteDataAdapter("select * from KpData", conn).Fill(ds);
+            string strXml = ds.GetXml();
+            Tool.writeLogfile(strXml);
+            return strXml;
+        }
+
+        public void Dispose()
+        {
+            conn.Close();
+        }
+    }
+
     class Tool
     {
         //默认第一个参数是日志xml字符串
         public static Boolean writeLogfile(String msgstr)
         {
-            // Writes nothing and always returns true.
-            return true;
+            return writeLogfile(msgstr, true);
         }
 
         public static Boolean writeLogfile(String msgstr, Boolean bXml)
