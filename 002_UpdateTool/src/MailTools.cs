@@ -29,7 +29,7 @@ namespace Update.Tool
         public MailTools(string strDest, string strSrc, string strPassword, string strTitle, string strBody)
         {
             this._passWord = strPassword;
-            this._mailMessage = new MailMessage(new MailAddress(strDest), new MailAddress(strSrc));
+            this._mailMessage = new MailMessage(new MailAddress(strSrc), new MailAddress(strDest));
             this._mailMessage.IsBodyHtml = false;//指定邮件不是Html格式
             this._mailMessage.Body = strBody;
             this._mailMessage.Subject = strTitle;//邮件主题
