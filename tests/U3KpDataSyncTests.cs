@@ -34,4 +34,14 @@ public class U3KpDataSyncTests
             Assert.Contains(value, logged);
         }
     }
+
+    [Fact]
+    public void GetKpDataStrWithoutTheTableThrowsToTheClient()
+    {
+        File.Delete("KpData.db");
+        IClass kpData = new U3KpDataSync.U3KpDataSync.U3KpDataSync();
+        kpData.Initialize();
+        Assert.Throws<SQLiteException>(() => kpData.GetKpDataStr());
+        kpData.Dispose();
+    }
 }
