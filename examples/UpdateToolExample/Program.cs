@@ -20,15 +20,19 @@ namespace UpdateToolExample
             Console.WriteLine("GetMd5(" + value + ") = " + MD5Tools.GetMd5(value));
             Console.WriteLine("Md5InMSDN(" + value + ") = " + MD5Tools.Md5InMSDN(value));
 
-            var mail = new MailTools(args[4], args[5], args[6], "UpdateTool", "MD5 " + MD5Tools.GetMd5Hash(file));
-            mail.Attachments(file);
-            mail.SendEmail();
+            // SendEmail disposes its message, so each send gets a mail of its own.
+            MailTools NewMail()
+            {
+                var mail = new MailTools(args[4], args[5], args[6], "UpdateTool", "MD5 " + MD5Tools.GetMd5Hash(file));
+                mail.Attachments(file);
+                return mail;
+            }
+
+            NewMail().SendEmail();
             Console.WriteLine("SendEmail: sent");
 
             var completed = new ManualResetEvent(false);
-            mail = new MailTools(args[4], args[5], args[6], "UpdateTool", "MD5 " + MD5Tools.GetMd5Hash(file));
-            mail.Attachments(file);
-            mail.SendAsync((sender, e) =>
+            NewMail().SendAsync((sender, e) =>
             {
                 Console.WriteLine("SendAsync: UserState " + e.UserState + ", error " + e.Error);
                 completed.Set();
