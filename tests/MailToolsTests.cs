@@ -30,6 +30,8 @@ public class MailToolsTests
         var text = Delivered("25", subject);
         Assert.Contains("From: from@example.com", text);
         Assert.Contains("To: to@example.com", text);
+        // The stand-in takes the login only after STARTTLS.
+        Assert.Contains("X-Login: from@example.com", text);
         Assert.Contains(Convert.ToBase64String(Encoding.UTF8.GetBytes("Update body")), text);
         Assert.Contains("filename=update.zip", text);
     }

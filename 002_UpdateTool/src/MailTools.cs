@@ -69,6 +69,7 @@ namespace Update.Tool
             // The login name is the From address.
             this._smtpClient.Credentials = new NetworkCredential(this._mailMessage.From.Address, this._passWord);
             this._smtpClient.Port = 587;
+            this._smtpClient.EnableSsl = true;
             this._smtpClient.SendCompleted += new SendCompletedEventHandler(CompletedMethod);
             this._smtpClient.DeliveryMethod = SmtpDeliveryMethod.Network;//指定电子邮件发送方式
             // This value reaches the handler as UserState, so the callback can tell which send
@@ -83,11 +84,14 @@ namespace Update.Tool
         /// </summary>
         public void SendEmail()
         {
-            SmtpClient smtpClient = new SmtpClient();            
-            smtpClient.Host = "smtp.aliyun.com";//指定SMTP服务器
-            smtpClient.Credentials = new NetworkCredential(this._mailMessage.From.Address, this._passWord);
-            smtpClient.Port = 25;
-            smtpClient.Send(this._mailMessage);
+            using (SmtpClient smtpClient = new SmtpClient())
+            {
+                smtpClient.Host = "smtp.aliyun.com";//指定SMTP服务器
+                smtpClient.Credentials = new NetworkCredential(this._mailMessage.From.Address, this._passWord);
+                smtpClient.Port = 25;
+                smtpClient.EnableSsl = true;
+                smtpClient.Send(this._mailMessage);
+            }
             // Disposing releases the attachment file streams, so this object cannot be sent again
             // afterwards.
             this._mailMessage.Dispose();
