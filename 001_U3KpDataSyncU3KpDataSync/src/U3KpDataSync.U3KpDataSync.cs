@@ -53,9 +53,9 @@ namespace U3KpDataSync.U3KpDataSync
                     System.IO.Directory.CreateDirectory(DingYiZhiFuChuan.PathZhiDanLog);
                 }
 
-                // File name uses second precision, so two logs written within the same second
-                // overwrite each other.
-                string strPath = DingYiZhiFuChuan.PathZhiDanLog + @"\U3KpDataSync" + System.DateTime.Now.ToString(DingYiZhiFuChuan.strYearMonthDayHHmmss_Formart) + ".xml";
+                // The file name goes down to the millisecond, so logs written within the same second
+                // don't overwrite each other.
+                string strPath = DingYiZhiFuChuan.PathZhiDanLog + @"\U3KpDataSync" + System.DateTime.Now.ToString(DingYiZhiFuChuan.strYearMonthDayHHmmss_Formart + "fff") + ".xml";
 
                 XmlDocument xmlDocLog = new XmlDocument();
                 // Throws if msgstr is not well-formed XML; nothing is then written, and the error

@@ -21,13 +21,14 @@ namespace Update.Tool
                 var objCrypto = new MD5CryptoServiceProvider();
                 // FileShare.ReadWrite lets the file be hashed even while another process still has
                 // it open for writing.
-                var objFile = new FileStream(pathName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-
-                var abyHashCode = objCrypto.ComputeHash(objFile);
-                // BitConverter gives "AB-CD-…", so removing the dashes leaves 32 uppercase hex
-                // characters.
-                sHashCode = BitConverter.ToString(abyHashCode).Replace(@"-", "");
-                objFile.Close();
+                using (var objFile = new FileStream(pathName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                {
+                    var abyHashCode = objCrypto.ComputeHash(objFile);
+                    // BitConverter gives "AB-CD-…", so removing the dashes leaves 32 uppercase hex
+                    // characters.
+                    sHashCode = BitConverter.ToString(abyHashCode).Replace(@"-", "");
+                    objFile.Close();
+                }
             }
             catch
             {
