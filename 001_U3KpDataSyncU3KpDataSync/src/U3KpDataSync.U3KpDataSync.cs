@@ -67,9 +67,9 @@ namespace U3KpDataSync.U3KpDataSync
             catch (System.Exception err)
             {
                 MessageBox.Show(err.Message);
+                return false;
             }
 
-            // Returns true even when the save failed.
             return true;
         }
     }
