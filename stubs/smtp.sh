@@ -13,8 +13,10 @@ if [ ! -f /tmp/smtp-maildir/key.pem ]; then
   update-ca-certificates > /dev/null
 fi
 listening() { (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null; }
-listening 25 || nohup /usr/bin/python3 smtp.py /usr/local/share/ca-certificates/smtp-stub.crt \
-  /tmp/smtp-maildir/key.pem > /tmp/smtp-stub.log 2>&1 &
+if ! listening 25; then
+  nohup /usr/bin/python3 smtp.py /usr/local/share/ca-certificates/smtp-stub.crt \
+    /tmp/smtp-maildir/key.pem > /tmp/smtp-stub.log 2>&1 &
+fi
 for port in 25 587; do
   for i in $(seq 50); do listening $port && break; sleep 0.2; done
   listening $port
