@@ -4,10 +4,9 @@ namespace Update.Tool
     using System.Net.Mail;
     using System.Net.Mime;
     using System.Net;
-    using System.Runtime.CompilerServices;
     using System.IO;
 
-    /**//// <summary>
+    /// <summary>
     /// 邮件工具类
     /// </summary>
     public class MailTools
@@ -18,7 +17,7 @@ namespace Update.Tool
 
         private string _passWord;//邮箱密码
 
-        /**//// <summary>
+        /// <summary>
         /// 构造函数
         /// </summary>
         /// <param name="strDest">目标</param>
@@ -40,7 +39,7 @@ namespace Update.Tool
             this._mailMessage.Priority = MailPriority.Normal;//优先级：普通
         }
 
-        /**//// <summary>
+        /// <summary>
         /// 添加附件
         /// </summary>
         /// <param name="strPath">附件路径</param>
@@ -56,7 +55,7 @@ namespace Update.Tool
             this._mailMessage.Attachments.Add(data);//添加到附件中
         }
 
-        /**//// <summary>
+        /// <summary>
         /// 异步发送方式
         /// </summary>
         /// <param name="CompletedMethod">引发Completed方法返回的异步操作</param>
@@ -70,7 +69,7 @@ namespace Update.Tool
             this._smtpClient.Credentials = new NetworkCredential(this._mailMessage.From.Address, this._passWord);
             this._smtpClient.Port = 587;
             this._smtpClient.EnableSsl = true;
-            this._smtpClient.SendCompleted += new SendCompletedEventHandler(CompletedMethod);
+            this._smtpClient.SendCompleted += CompletedMethod;
             this._smtpClient.DeliveryMethod = SmtpDeliveryMethod.Network;//指定电子邮件发送方式
             // This value reaches the handler as UserState, so the callback can tell which send
             // completed.
@@ -79,7 +78,7 @@ namespace Update.Tool
             this._smtpClient.SendAsync(this._mailMessage, userState);
         }
 
-        /**//// <summary>
+        /// <summary>
         /// 同步发送方式
         /// </summary>
         public void SendEmail()
