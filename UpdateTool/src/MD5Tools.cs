@@ -27,7 +27,6 @@ namespace Update.Tool
                     // BitConverter gives "AB-CD-…", so removing the dashes leaves 32 uppercase hex
                     // characters.
                     sHashCode = BitConverter.ToString(abyHashCode).Replace(@"-", "");
-                    objFile.Close();
                 }
             }
             catch
